@@ -92,7 +92,7 @@ public class GameLogicScript : MonoBehaviour
         {
             for (int y = 0; y < 4; y++)
             {
-                blockState[x, y] = this.transform.GetChild(x).transform.GetChild(y).GetComponent<ButtonClicked>().isActive;
+                blockState[x, y] = this.transform.GetChild(x).GetChild(y).GetComponent<ButtonClicked>().isActive;
             }
         }
     }
@@ -101,7 +101,7 @@ public class GameLogicScript : MonoBehaviour
     {
         activeBlocksQnt++;
         blockState[x, y] = true;
-        this.transform.GetChild(x).transform.GetChild(y).transform.GetComponent<ButtonClicked>().isActive = true;
+        this.transform.GetChild(x).GetChild(y).GetComponent<ButtonClicked>().isActive = true;
     }
 
     private void ActivateRandomBlocks()
